@@ -277,7 +277,6 @@ public class ClassicSceneC : SceneC
                 // moves to state 2.
                 data.UpdateHighestScore(score);
                 data.SaveData();
-                gameOverAudio.Play();
                 Destroy(scoreText);
 
                 bestScoreSign = new GameObject().AddComponent<ScoreSignC>();

@@ -305,7 +305,6 @@ public class IncompleteTrackSceneC : SceneC
             case 1:
                 data.UpdateHighestScore(score);
                 data.SaveData();
-                gameOverAudio.Play();
                 Destroy(scoreText);
 
                 bestScoreSign = new GameObject().AddComponent<ScoreSignC>();

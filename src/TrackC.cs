@@ -81,7 +81,7 @@ public class TrackC : MonoBehaviour {
                 // path connected.
                 if (j % 2 == 1 && slotJ % 2 == 0) {
                     int randomlySlotJInt = Random.Range(0, 2);
-                    if (randomlySlotJInt == j) {
+                    if (randomlySlotJInt == 1) {
                         this.slots[selectedRow, j].renderer.enabled = true;
                     }
                     else {

@@ -145,7 +145,7 @@ public class GameTests : IDisposable {
         string output = this.Play(Script());
 
         int score = Count(output, "sound: click 2");
-        Assert.Equal(2, Count(output, "sound: game over 2"));
+        Assert.Equal(1, Count(output, "sound: game over 2"));
         Assert.EndsWith(Lines("text: " + score, "text: Highest score", "text: " + score, "text: Classic"), output);
         Assert.Equal(score.ToString(), this.Data.Split('\n')[0].Trim());
     }
