@@ -55,7 +55,7 @@ public class SceneC : MonoBehaviour {
         // gameModesCount:
         this.gameModesCount = 2;
         // ratio:
-        this.ratio = 4.0f / ((float)Screen.width / (float)Screen.height);
+        this.ratio = 4.0f / ((float)Screen.width / Screen.height);
         // rows:
         float slotLength = Mathf.Sin(60 * Mathf.PI / 180);
         // Enough rows to cover the visible half-height plus two spare for recycling: for 7.11,
