@@ -65,24 +65,22 @@ public class TrackC : MonoBehaviour {
     /// kept inside 0..4, so the path stays connected.
     /// </summary>
     public void UpdateRow(int row) {
-        int selectedRow = row;
         for (int j = 0; j < this.columns; j++) {
-            this.slots[selectedRow, j].renderer.enabled = false;
+            this.slots[row, j].renderer.enabled = false;
         }
-        int previousRow = (selectedRow == 0) ? this.rows - 1 : selectedRow - 1;
+        int previousRow = (row == 0) ? this.rows - 1 : row - 1;
         for (int j = 0; j < this.columns; j++) {
             if (this.slots[previousRow, j].renderer.enabled == true) {
                 int previousSlotJ = (0 < j) ? j - 1 : j;
                 // Random.Range with integers excludes the upper bound, hence the +2.
                 int nextSlotJ = (j < 4) ? j + 2 : j + 1;
                 int slotJ = Random.Range(previousSlotJ, nextSlotJ);
-                this.slots[selectedRow, slotJ].renderer.enabled = true;
+                this.slots[row, slotJ].renderer.enabled = true;
                 // Moving from an odd column to an even one also lights an extra slot to keep the
                 // path connected.
                 if (j % 2 == 1 && slotJ % 2 == 0) {
-                    int randomlySlotJInt = Random.Range(0, 2);
-                    if (randomlySlotJInt == 1) {
-                        this.slots[selectedRow, j].renderer.enabled = true;
+                    if (Random.Range(0, 2) == 1) {
+                        this.slots[row, j].renderer.enabled = true;
                     }
                     else {
                         this.slots[previousRow, slotJ].renderer.enabled = true;
