@@ -41,7 +41,7 @@ public class GameModesSignC : MonoBehaviour
 
         // Each mode name has its own text size, indexed by game mode, so this array needs one
         // entry per mode.
-        gameModesCharacterSizes = new float[2];
+        gameModesCharacterSizes = new float[SceneC.SC.GameModesCount];
         gameModesCharacterSizes[0] = .08f;
         gameModesCharacterSizes[1] = .07f;
 

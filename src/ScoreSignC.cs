@@ -86,7 +86,7 @@ public class ScoreSignC : MonoBehaviour {
         this.border.transform.localPosition = new Vector3(0, 0, 0);
         this.border.transform.localScale = new Vector3(6, 2, 1);
         // gameModesCharacterSizes:
-        this.gameModesCharacterSizes = new float[2];
+        this.gameModesCharacterSizes = new float[SceneC.SC.GameModesCount];
         this.gameModesCharacterSizes[0] = 0.08f;
         this.gameModesCharacterSizes[1] = 0.07f;
         // scoreText:
