@@ -84,29 +84,23 @@ public class GameModesSignC : MonoBehaviour
             {
                 if (position.x - 3 < clickingPoint.x && clickingPoint.x < position.x + 3)
                 {
-                    var clicked = false;
                     if (clickingPoint.x < position.x - 2)
                     {
                         // Wraps round: going back from mode 0 selects the last mode.
                         sc.CurrentGameMode = sc.CurrentGameMode == 0 ?
                             sc.GameModes.Length - 1 : sc.CurrentGameMode - 1;
-                        clicked = true;
                     }
                     else
                     {
                         sc.CurrentGameMode = (sc.CurrentGameMode + 1) % sc.GameModes.Length;
-                        clicked = true;
                     }
 
-                    if (clicked)
+                    text.characterSize = gameModesCharacterSizes[sc.CurrentGameMode];
+                    text.text = sc.GameModes[sc.CurrentGameMode];
+                    // Listeners are told after the text shows the new mode.
+                    if (OnClick != null)
                     {
-                        text.characterSize = gameModesCharacterSizes[sc.CurrentGameMode];
-                        text.text = sc.GameModes[sc.CurrentGameMode];
-                        // Listeners are told after the text shows the new mode.
-                        if (OnClick != null)
-                        {
-                            OnClick();
-                        }
+                        OnClick();
                     }
                 }
             }
